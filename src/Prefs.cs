@@ -1,0 +1,7 @@
+public class Prefs
+{
+	public static int unlockedWorld
+	{
+		get { return CPlayerPrefs.GetInt("unlocked_world", 0); }
+	}
+}
