@@ -15,9 +15,10 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static List<(MonoBehaviour owner, double at, Action go)> timers = new List<(MonoBehaviour, double, Action)>();
+		internal const int rate = 60;
 		internal static KeyCode? key;
 		static int frames;
-		internal static double time => frames / 60.0;
+		internal static double time => frames / (double)rate;
 
 		public static void NewScene()
 		{
@@ -29,7 +30,7 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			for (int n = (int)Math.Round(seconds * 60); n > 0; n--) Frame();
+			for (int n = (int)Math.Round(seconds * rate); n > 0; n--) Frame();
 		}
 
 		public static void Press(KeyCode pressed)
@@ -260,7 +261,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static readonly float deltaTime = 1f / 60;
+		public static readonly float deltaTime = 1f / Engine.rate;
 	}
 
 	// Keeps its string values in a file in the working folder, so that they last from one run to the next.
