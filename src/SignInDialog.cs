@@ -51,10 +51,10 @@ public class SignInDialog : Dialog {
 	}
 
 	//签到按钮
-	public void IsLoginBtnPress(Image mySprite){
+	public void IsLoginBtnPress(Image btnImage){
 		// A button showing the ic_close sprite only closes the dialog. Any other sprite claims the
 		// day.
-		if (mySprite.sprite.name.Equals ("ic_close")) {
+		if (btnImage.sprite.name.Equals ("ic_close")) {
 			Close ();
 		} else {
 			#region 播放动画
