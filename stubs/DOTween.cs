@@ -108,17 +108,17 @@ namespace DG.Tweening
 
 	public static class ShortcutExtensions
 	{
-		static float L(float a, float b, float p) => a + (b - a) * p;
-		static Vector3 L(Vector3 a, Vector3 b, float p) => new Vector3(L(a.x, b.x, p), L(a.y, b.y, p), L(a.z, b.z, p));
+		static float Lerp(float a, float b, float p) => a + (b - a) * p;
+		static Vector3 Lerp(Vector3 a, Vector3 b, float p) => new Vector3(Lerp(a.x, b.x, p), Lerp(a.y, b.y, p), Lerp(a.z, b.z, p));
 
-		public static Tween DOMove(this Transform t, Vector3 to, float d) => DOTween.To(() => t.position, v => t.position = v, to, d, L);
-		public static Tween DOMoveY(this Transform t, float to, float d) => DOTween.To(() => t.position.y, v => t.position = new Vector3(t.position.x, v, t.position.z), to, d, L);
-		public static Tween DOLocalMove(this Transform t, Vector3 to, float d) => DOTween.To(() => t.localPosition, v => t.localPosition = v, to, d, L);
-		public static Tween DORotateQuaternion(this Transform t, Quaternion to, float d) => DOTween.To(() => t.rotation.eulerAngles, v => t.rotation = Quaternion.Euler(v), to.eulerAngles, d, L);
+		public static Tween DOMove(this Transform t, Vector3 to, float d) => DOTween.To(() => t.position, v => t.position = v, to, d, Lerp);
+		public static Tween DOMoveY(this Transform t, float to, float d) => DOTween.To(() => t.position.y, v => t.position = new Vector3(t.position.x, v, t.position.z), to, d, Lerp);
+		public static Tween DOLocalMove(this Transform t, Vector3 to, float d) => DOTween.To(() => t.localPosition, v => t.localPosition = v, to, d, Lerp);
+		public static Tween DORotateQuaternion(this Transform t, Quaternion to, float d) => DOTween.To(() => t.rotation.eulerAngles, v => t.rotation = Quaternion.Euler(v), to.eulerAngles, d, Lerp);
 		public static Tween DOScale(this Transform t, float to, float d) => t.DOScale(new Vector3(to, to, to), d);
-		public static Tween DOScale(this Transform t, Vector3 to, float d) => DOTween.To(() => t.localScale, v => t.localScale = v, to, d, L);
-		public static Tween DOFade(this Graphic g, float to, float d) => DOTween.To(() => g.color.a, v => g.color.a = v, to, d, L);
-		public static Tween DOColor(this Text g, Color to, float d) => DOTween.To(() => g.color, v => g.color = v, to, d, (a, b, p) => new Color(L(a.r, b.r, p), L(a.g, b.g, p), L(a.b, b.b, p), L(a.a, b.a, p)));
-		public static Tween DOFillAmount(this Image i, float to, float d) => DOTween.To(() => i.fillAmount, v => i.fillAmount = v, to, d, L);
+		public static Tween DOScale(this Transform t, Vector3 to, float d) => DOTween.To(() => t.localScale, v => t.localScale = v, to, d, Lerp);
+		public static Tween DOFade(this Graphic g, float to, float d) => DOTween.To(() => g.color.a, v => g.color.a = v, to, d, Lerp);
+		public static Tween DOColor(this Text g, Color to, float d) => DOTween.To(() => g.color, v => g.color = v, to, d, (a, b, p) => new Color(Lerp(a.r, b.r, p), Lerp(a.g, b.g, p), Lerp(a.b, b.b, p), Lerp(a.a, b.a, p)));
+		public static Tween DOFillAmount(this Image i, float to, float d) => DOTween.To(() => i.fillAmount, v => i.fillAmount = v, to, d, Lerp);
 	}
 }
